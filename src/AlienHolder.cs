@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AlienHolder : MonoBehaviour
+{
+    public void Landed()
+    {
+        transform.GetChild(0).GetComponent<Alien>().Landed();
+    }
+}
