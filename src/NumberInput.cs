@@ -35,6 +35,8 @@ public class NumberInput : MonoBehaviour
         introverts = GameObject.Find("StartingIntroverts").transform.GetChild(0).GetComponent<NumberInput>();
         croakers = GameObject.Find("StartingCroakers").transform.GetChild(0).GetComponent<NumberInput>();
         scientists = GameObject.Find("StartingScientists").transform.GetChild(0).GetComponent<NumberInput>();
+        mins = GameObject.Find("MinSpeed").transform.GetChild(0).GetComponent<NumberInput>();
+        maxs = GameObject.Find("MaxSpeed").transform.GetChild(0).GetComponent<NumberInput>();
         //liczby
         int pep = PlayerPrefs.GetInt(startingPeople.prefsName);
         int virs = PlayerPrefs.GetInt(virus.prefsName);
