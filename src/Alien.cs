@@ -7,7 +7,7 @@ public class Alien : MonoBehaviour
     public int peopleToEat = 10;
     private void OnCollisionEnter(Collision collision)
     {
-        if (collision.transform.tag == "Guy" && eatenPeople < peopleToEat)
+        if (collision.transform.tag == "Guy" && !collision.transform.GetComponent<Guy>().dead && eatenPeople < peopleToEat)
         {
             transform.localScale += new Vector3(riseAmount, riseAmount, riseAmount);
             transform.position += new Vector3(0, riseAmount / 4, 0);

@@ -19,6 +19,7 @@ public class Killer : MonoBehaviour
             collision.transform.GetComponent<MeshRenderer>().material = transform.parent.GetComponent<Spawner>().deadMaterial;
             collision.transform.GetComponent<Rigidbody>().velocity = Vector3.zero;
             collision.transform.GetComponent<Rigidbody>().isKinematic = true;
+            collision.transform.GetComponent<Guy>().dead = true;
             if (!collision.GetComponent<Virus>())
             {
                 transform.parent.GetComponent<Spawner>().HealthyGuyDied();

@@ -48,18 +48,21 @@ public class NumberInput : MonoBehaviour
         {
             int value = pep;
             PlayerPrefs.SetInt(virus.prefsName, value);
+            virs = value;
             virus.input.text = value < 0 ? "0" : value.ToString();
         }
         if (doctors && doct > pep - virs)
         {
             int value = pep - virs;
             PlayerPrefs.SetInt(doctors.prefsName, value);
+            doct = value;
             doctors.input.text = value < 0 ? "0" : value.ToString();
         }
         if (introverts && intro > pep - virs - doct)
         {
             int value = pep - virs - doct;
             PlayerPrefs.SetInt(introverts.prefsName, value);
+            intro = value;
             introverts.input.text = value < 0 ? "0" : value.ToString();
         }
         if (mins && PlayerPrefs.GetInt(mins.prefsName) > PlayerPrefs.GetInt(maxs.prefsName))

@@ -61,8 +61,8 @@ public class Spawner : MonoBehaviour
     }
     public void HealthyGuyDied()
     {
-        Dead();
         healthy--;
+        Dead();
         healthyText.text = "Healthy: " + healthy;
         if (healthy == 0)
         {
@@ -79,7 +79,7 @@ public class Spawner : MonoBehaviour
         {
             dead++;
             deadText.text = "Dead: " + dead;
-            if (dead == withVirus)
+            if (dead == startingPeople - healthy)
             {
                 Guy[] guys = GetComponentsInChildren<Guy>();
                 foreach (Guy guy in guys)

@@ -74,6 +74,11 @@ public class GameTests
         Scenes.EndEdit("MinSpeed", "40");
         Scenes.EndEdit("MaxSpeed", "10");
         Assert.Equal("10", Field("MinSpeed"));
+        Scenes.EndEdit("StartingPeople", "20");
+        Scenes.EndEdit("StartingIntroverts", "3");
+        Scenes.EndEdit("StartingScientists", "2");
+        Scenes.EndEdit("StartingPeople", "2");
+        Assert.Equal(new[] { 0, 0, 0 }, new[] { "StartingAsDoctor", "StartingIntroverts", "StartingScientists" }.Select(PlayerPrefs.GetInt));
     }
 
     [Fact]
@@ -170,11 +175,16 @@ public class GameTests
         Scenes.killerChance = Scenes.alienChance = Scenes.astronautChance = 100;
         Simulation(("StartingPeople", 14));
         Scenes.killerChance = Scenes.alienChance = Scenes.astronautChance = 0;
+        Engine.Step(Frame);
         Guy killer = Object.FindObjectsOfType<Killer>()[0].GetComponent<Guy>();
         Guy victim = People("Guy").First(g => g != killer);
+        Rigidbody walker = People("Guy").Last(g => g != killer).GetComponent<Rigidbody>();
+        walker.velocity = new Vector3(1, 0, 0);
+        Meet(killer, victim);
         Meet(killer, victim);
         Assert.Equal("Dead", victim.GetComponent<MeshRenderer>().material.name);
         Assert.Equal("Dead: 1", Text("DeadText"));
+        Assert.Equal(1, walker.velocity.x);
 
         Transform alien = Object.FindObjectsOfType<Alien>()[0].transform;
         Vector3 landing = alien.position;
@@ -188,6 +198,7 @@ public class GameTests
         Assert.Equal(2, alien.localScale.x, 3);
         Assert.Equal("AlienReturn", alien.parent.GetComponent<Animator>().state);
         Assert.Equal(3, Object.FindObjectsOfType<Guy>().Length);
+        Assert.True(victim);
 
         Run(9);
         Assert.Equal("RocketFly", Object.FindObjectsOfType<Astronaut>()[0].transform.GetChild(1).GetComponent<Animator>().state);
